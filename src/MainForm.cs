@@ -182,7 +182,7 @@ namespace CKSync2
         /// The three passes run in a fixed order: CK to OL, OL to CK, then Outlook deletions to
         /// CKalender. Each pass runs only if the one before it ended with CONTINUE.
         /// </summary>
-        public async void DoSync()
+        public async Task DoSync()
         {
             textBoxLog.Clear();
             Log();
