@@ -2135,7 +2135,7 @@ namespace CKSync2
             // sort elements by value
             var sortedDictionary = from entry in categoriesDictionary orderby entry.Value ascending select entry;
             // bind data to listbox
-            lbOLCategories.DataSource = new BindingSource(sortedDictionary, null);
+            lbOLCategories.DataSource = new BindingSource(sortedDictionary.ToList(), null);
             lbOLCategories.ValueMember = "Key";
             lbOLCategories.DisplayMember = "Value";
         }

@@ -75,9 +75,10 @@ namespace CKSync2.Tests
         // wie ein Klick: das Fenster ist danach wieder frei, Dialoge bleiben offen
         public static void Click(string name)
         {
+            object control = typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(Main)!;
+            Assert.True(Run(() => (control as Control)?.Enabled ?? true), name + " ist gesperrt");
             Main.BeginInvoke(new Action(() =>
             {
-                object control = typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(Main)!;
                 if (control is ToolStripMenuItem menuItem)
                 {
                     menuItem.PerformClick();
@@ -122,7 +123,7 @@ namespace CKSync2.Tests
                         return true;
                     }
                     return false;
-                }), "Schritt '" + step + "' nach " + string.Join(", ", captions));
+                }), "Schritt '" + step + "' nach " + string.Join(", ", captions) + "\n" + Log);
             }
             return captions;
         }

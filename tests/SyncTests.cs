@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Office.Interop.Outlook;
+using Xunit;
+
+namespace CKSync2.Tests
+{
+    public class SyncTests
+    {
+        public SyncTests()
+        {
+            Ui.Reset();
+        }
+
+        private static List<string> Sync(params string[] steps)
+        {
+            Ui.Click("btnStart");
+            return Ui.Person(steps);
+        }
+
+        private static void Tick(string checkBox)
+        {
+            Ui.Click(checkBox);
+            Assert.True(Ui.Run(() => Ui.Get<CheckBox>(checkBox).Checked));
+        }
+
+        private static AppointmentItem Appointment(string subject, DateTime start, int minutes, string? categories)
+        {
+            return Ui.Run(() =>
+            {
+                AppointmentItem item = Program.myCurrentSelectedOutlookCalendarFolder!.Items.Add(OlItemType.olAppointmentItem);
+                item.Subject = subject;
+                item.Start = start;
+                item.End = start.AddMinutes(minutes);
+                item.Categories = categories;
+                item.Save();
+                return item;
+            });
+        }
+
+        private static void AddCategory(string name)
+        {
+            if (!Program.myMapiNamespace.Categories.Cast<Category>().Any(category => category.Name == name))
+            {
+                Program.myMapiNamespace.Categories.Add(name, Type.Missing, Type.Missing);
+            }
+        }
+
+        private static AppointmentItem Item(string subject) => Ui.Calendar.Single(item => item.Subject == subject);
+
+        [Fact]
+        public void CKtoOLChecksEachStartConditionWithItsMessageThenSelectsAllReadableGroups()
+        {
+            Ui.Run(() => Ui.Einstellungen.tbNutzername.Text = "");
+            Ui.Click("cbCKtoOL");
+            Assert.Equal(new[] { "Achtung - CKalender-seitiger Nutzername fehlt" }, Ui.Person("OK"));
+            Ui.Run(() => { Ui.Einstellungen.tbNutzername.Text = "demo"; Ui.Einstellungen.tbPasswort.Text = ""; });
+            Ui.Click("cbCKtoOL");
+            Assert.Equal(new[] { "Achtung - CKalender-seitiges Passwort fehlt" }, Ui.Person("OK"));
+            Ui.Run(() => { Ui.Einstellungen.tbPasswort.Text = "falsch"; Ui.Einstellungen.cbKalender.SelectedIndex = -1; });
+            Ui.Click("cbCKtoOL");
+            Assert.Equal(new[] { "Achtung - Outlook-seitig kein Kalender ausgewählt" }, Ui.Person("OK"));
+            Ui.Run(() => Ui.Einstellungen.cbKalender.SelectedIndex = 0);
+            Ui.Click("cbCKtoOL");
+            Assert.Equal(new[] { "ACHTUNG" }, Ui.Person("OK"));
+            Assert.False(Ui.Run(() => Ui.Get<CheckBox>("cbCKtoOL").Checked));
+
+            Ui.Run(() => Ui.Einstellungen.tbPasswort.Text = "demo");
+            Tick("cbCKtoOL");
+            Assert.Equal(new[] { "Gottesdienste", "Jugend", "Vorstand" },
+                Ui.Run(() => Ui.Get<ListBox>("lbCKReadableGroups").SelectedItems.Cast<KeyValuePair<string, string>>().Select(group => group.Value).OrderBy(title => title).ToArray()));
+        }
+
+        [Fact]
+        public void OLtoCKLoadsTheOutlookCategoriesAndTheWriteableGroups()
+        {
+            Ui.Run(() => AddCategory("Privat"));
+            Tick("cbOLtoCK");
+            Assert.Contains("- OHNE KATEGORIE -", Ui.Run(() => Ui.Get<ListBox>("lbOLCategories").SelectedItems.Cast<KeyValuePair<string, string>>().Select(c => c.Value).ToList()));
+            Assert.Contains("Privat", Ui.Run(() => Ui.Get<ListBox>("lbOLCategories").SelectedItems.Cast<KeyValuePair<string, string>>().Select(c => c.Value).ToList()));
+            Assert.Equal(new[] { "Gottesdienste", "Jugend" },
+                Ui.Run(() => Ui.Get<ListBox>("lbWriteableGroupsWriteOLtoCK").Items.Cast<KeyValuePair<string, string>>().Select(group => group.Value).OrderBy(title => title).ToArray()));
+            Assert.True(Ui.Run(() => Ui.Get<GroupBox>("gbEinstellungenOLtoCK").Enabled));
+        }
+
+        [Fact]
+        public void ModesAndOverwriteDirectionDecideWhetherStartIsEnabled()
+        {
+            Func<bool> startEnabled = () => Ui.Run(() => Ui.Get<Button>("btnStart").Enabled);
+            Assert.False(startEnabled());
+            Tick("cbCKtoOL");
+            Assert.True(startEnabled());
+            Ui.Run(() => Ui.Get<RadioButton>("rbOverwriteConflictsInDirection").Checked = true);
+            Assert.Equal(0, Ui.Run(() => Ui.Get<ComboBox>("ckOverwriteConflictsInDirection").SelectedIndex));
+            Assert.True(startEnabled());
+            // Outlook überschreibt CKalender geht nur mit der Richtung OL -> CK
+            Ui.Run(() => Ui.Get<ComboBox>("ckOverwriteConflictsInDirection").SelectedIndex = 1);
+            Assert.Equal(-1, Ui.Run(() => Ui.Get<ComboBox>("ckOverwriteConflictsInDirection").SelectedIndex));
+            Assert.False(startEnabled());
+            Ui.Run(() => Ui.Get<RadioButton>("rbKeepConflictsUndone").Checked = true);
+            Assert.True(startEnabled());
+        }
+
+        [Fact]
+        public void CKtoOLWritesSingleAllDayAndSeriesRecordsIntoTheChosenCalendar()
+        {
+            Ui.Run(() => { Ui.Get<CheckBox>("cbCyclicEventsToo").Checked = true; Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true; });
+            Tick("cbCKtoOL");
+            Assert.Equal(new[] { "Fertig" }, Sync("OK"));
+
+            AppointmentItem single = Item("Gottesdienst");
+            Assert.Equal(new DateTime(2027, 1, 10, 10, 0, 0), single.Start);
+            Assert.Equal(new DateTime(2027, 1, 10, 11, 30, 0), single.End);
+            Assert.Equal("Stadtkirche", single.Location);
+            Assert.Equal("Gottesdienste", single.Categories);
+            Assert.Equal(OlBusyStatus.olBusy, single.BusyStatus);
+            Assert.StartsWith("Familiengottesdienst mit Taufe", single.Body);
+            Assert.Contains("Musik: Posaunenchor [öffentlich]", single.Body);
+            Assert.Equal("1", single.UserProperties["ckEventID"]!.Value);
+            Assert.Equal("public", single.UserProperties["ckEventMapping"]!.Value);
+
+            AppointmentItem allDay = Item("Jugendfreizeit");
+            Assert.True(allDay.AllDayEvent);
+            Assert.Equal(new DateTime(2027, 1, 17), allDay.End);
+            Assert.Equal(OlBusyStatus.olTentative, allDay.BusyStatus);
+
+            AppointmentItem series = Item("Vorstandssitzung");
+            RecurrencePattern pattern = series.GetRecurrencePattern();
+            Assert.Equal(OlRecurrenceType.olRecursWeekly, pattern.RecurrenceType);
+            Assert.Equal(new DateTime(2027, 3, 30), pattern.PatternEndDate);
+            Assert.Equal("Pfarrbüro", pattern.GetOccurrence(new DateTime(2027, 1, 19, 19, 0, 0)).Location);
+            Assert.Throws<ArgumentException>(() => pattern.GetOccurrence(new DateTime(2027, 1, 26, 19, 0, 0)));
+
+            Assert.Contains("Vorstand", Ui.Run(() => Program.myMapiNamespace.Categories.Cast<Category>().Select(c => c.Name).ToList()));
+            Assert.Equal(single.GlobalAppointmentID, (string?)Ui.Event("1")["outlook_id"]);
+            Assert.Equal(series.GlobalAppointmentID, (string?)Ui.Event("3")["outlook_id"]);
+        }
+
+        [Fact]
+        public void CKtoOLDeletesARecordDeletedAtTheGatewayAfterYesAndDoesNotRemakeAnItemDeletedInOutlook()
+        {
+            Ui.Run(() => Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true);
+            Tick("cbCKtoOL");
+            Sync("OK");
+            Thread.Sleep(1100); // Zeitstempel in Sekunden: die Löschung kommt nach dem Abgleich
+            Ui.Run(() => { CKRequest.Send("DeleteCKEvent", "EventID=1", null); Item("Jugendfreizeit").Delete(); Ui.Get<CheckBox>("cbDeletionsToo").Checked = true; });
+
+            Assert.Equal(new[] { "TERMINLÖSCHUNG?", "Fertig" }, Sync("btnCKtoOL", "Yes", "OK"));
+            Assert.Empty(Ui.Calendar);
+            Assert.Contains("-> Übergangen, da Outlook-seitig bereits explizit gelöscht!", Ui.Log);
+        }
+
+        [Fact]
+        public void OLtoCKWritesAppointmentsAndSeriesWithTheirChangedAndDeletedOccurrences()
+        {
+            DateTime start = DateTime.Today.AddDays(3).AddHours(18);
+            AppointmentItem single = Appointment("Chorprobe", start, 90, "Jugend");
+            AppointmentItem series = Appointment("Jugendkreis", start.AddHours(1), 60, null);
+            Ui.Run(() =>
+            {
+                AddCategory("Jugend");
+                RecurrencePattern pattern = series.GetRecurrencePattern();
+                pattern.PatternEndDate = start.Date.AddDays(28);
+                series.Save();
+                AppointmentItem changed = pattern.GetOccurrence(start.AddHours(1).AddDays(7));
+                changed.Location = "Keller";
+                changed.Save();
+                pattern.GetOccurrence(start.AddHours(1).AddDays(14)).Delete();
+                Ui.Get<CheckBox>("cbCyclicEventsToo").Checked = true;
+                Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true;
+            });
+            Tick("cbOLtoCK");
+            Ui.Run(() =>
+            {
+                Ui.Get<CheckBox>("cbOLtoCKUseWriteSettingsForAll").Checked = true;
+                Ui.Get<ListBox>("lbWriteableGroupsWriteOLtoCK").SelectedIndex = 1;
+                Ui.Get<RadioButton>("rbFixOLtoCK").Checked = true;
+                Ui.Get<RadioButton>("rbDisplayPublicOLtoCK").Checked = true;
+            });
+            Assert.Equal(new[] { "Fertig" }, Sync("OK"));
+
+            string singleID = (string)single.UserProperties["ckEventID"]!.Value!;
+            Assert.Equal("Chorprobe", (string?)Ui.Event(singleID)["title"]);
+            Assert.Equal(start.ToString("yyyy-MM-dd HH:mm:00"), (string?)Ui.Event(singleID)["from_date_time"]);
+            Assert.Equal("fix", (string?)Ui.Event(singleID)["plan_state"]);
+            Assert.Equal("public", (string?)Ui.Event(singleID)["mapping"]);
+            Assert.Equal(single.GlobalAppointmentID, (string?)Ui.Event(singleID)["outlook_id"]);
+            string masterID = (string)series.UserProperties["ckEventID"]!.Value!;
+            Assert.Equal("CycleMaster", (string?)Ui.Event(masterID)["event_type"]);
+            List<System.Text.Json.Nodes.JsonObject> children = Ui.Events.Select(node => node!.AsObject()).Where(ev => (string?)ev["event_id"] == masterID).ToList();
+            Assert.Contains(children, ev => (string?)ev["event_type"] == "CycleVariant" && (string?)ev["place"] == "Keller");
+            Assert.Contains(children, ev => (string?)ev["event_type"] == "CycleException" && (string?)ev["from_date"] == start.AddDays(14).ToString("yyyy-MM-dd"));
+        }
+
+        [Fact]
+        public void OLtoCKDeletesRecordsWhoseOutlookItemIsGoneOnlyAfterYes()
+        {
+            Ui.Run(() => Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true);
+            Tick("cbCKtoOL");
+            Sync("OK");
+            Ui.Run(() => { Item("Gottesdienst").Delete(); Ui.Get<CheckBox>("cbDeletionsToo").Checked = true; });
+            Tick("cbOLtoCK");
+
+            Assert.Equal(new[] { "TERMINLÖSCHUNG Outlook -> CKalender", "Fertig" }, Sync("No", "OK"));
+            Assert.Equal("0", (string?)Ui.Event("1")["deleted"]);
+            Assert.Equal(new[] { "TERMINLÖSCHUNG Outlook -> CKalender", "Fertig" }, Sync("Yes", "OK"));
+            Assert.Equal("1", (string?)Ui.Event("1")["deleted"]);
+        }
+    }
+}
