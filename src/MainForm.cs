@@ -686,7 +686,7 @@ namespace CKSync2
             {
                 nextProcessCommand = "WAITING_FOR_BUTTON_COMMAND";
             }
-            else if (this.rbOverwriteConflictsInDirection.Checked)
+            else if (this.rbOverwriteConflictsInDirection.Checked && bConflict)
             {
                 // overwrite direction as selected
                 if (this.ckOverwriteConflictsInDirection.SelectedIndex == 0)
@@ -1673,7 +1673,7 @@ namespace CKSync2
             if (strSource.Contains(strEnd))
             {
                 int pos = strSource.IndexOf(strEnd);
-                return strSource.Substring(0, pos - 1);
+                return strSource.Substring(0, pos);
             }
             else if (altStrEnd != null)
             {
@@ -1697,9 +1697,9 @@ namespace CKSync2
                 int Start, End;
                 Start = strSource.IndexOf(strStart, 0) + strStart.Length;
                 End = strSource.IndexOf(strEnd, Start);
-                if (Start > -1 && End == -1) End = strSource.Length + 1;
-                if (End - Start - 1 < 0) return "";
-                return strSource.Substring(Start, End - Start - 1);
+                if (Start > -1 && End == -1) End = strSource.Length;
+                if (End - Start < 0) return "";
+                return strSource.Substring(Start, End - Start);
             }
             else
             {

@@ -209,5 +209,106 @@ namespace CKSync2.Tests
             Assert.Equal(new[] { "TERMINLÖSCHUNG Outlook -> CKalender", "Fertig" }, Sync("Yes", "OK"));
             Assert.Equal("1", (string?)Ui.Event("1")["deleted"]);
         }
+
+        [Fact]
+        public void ASecondRunPassesOverEveryPairAndAConflictIsHandledAsTheModeSays()
+        {
+            Ui.Run(() => { Ui.Get<CheckBox>("cbCyclicEventsToo").Checked = true; Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true; });
+            Tick("cbCKtoOL");
+            Tick("cbOLtoCK");
+            Sync("OK");
+            Assert.Equal(new[] { "Fertig" }, Sync("OK"));
+            Assert.Equal(3, Ui.Log.Split('\n').Count(line => line.Contains("-> Termin bereits beidseitig aktuell -> übergangen")));
+            Assert.Equal(2, Ui.Log.Split('\n').Count(line => line.Trim() == "0 Termineinträge"));
+
+            Thread.Sleep(1100);
+            Ui.Run(() => { AppointmentItem item = Item("Gottesdienst"); item.Subject = "Gottesdienst (Outlook)"; item.Save(); });
+            Ui.EditEvent("1", ev => { ev["title"] = "Gottesdienst (CKalender)"; ev["updated_at"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"); });
+            Ui.Run(() => Ui.Get<RadioButton>("rbKeepConflictsUndone").Checked = true);
+            Sync("OK");
+            Assert.Contains("-> Terminkonflikt aufgrund Voreinstellung unbearbeitet übergangen!", Ui.Log);
+            Assert.Equal("Gottesdienst (CKalender)", (string?)Ui.Event("1")["title"]);
+            Ui.Run(() => { Ui.Get<RadioButton>("rbOverwriteConflictsInDirection").Checked = true; Ui.Get<ComboBox>("ckOverwriteConflictsInDirection").SelectedIndex = 0; });
+            Sync("OK");
+            Assert.Single(Ui.Calendar, item => item.Subject == "Gottesdienst (CKalender)");
+        }
+
+        [Fact]
+        public void OverwritingConflictsLeavesItemsWithoutConflictToTheirOwnDirection()
+        {
+            AppointmentItem item = Appointment("Konzert", DateTime.Today.AddDays(2).AddHours(20), 120, null);
+            Tick("cbCKtoOL");
+            Tick("cbOLtoCK");
+            Ui.Run(() =>
+            {
+                Ui.Get<RadioButton>("rbOverwriteConflictsInDirection").Checked = true;
+                Ui.Get<ComboBox>("ckOverwriteConflictsInDirection").SelectedIndex = 0;
+                Ui.Get<CheckBox>("cbOLtoCKUseWriteSettingsForAll").Checked = true;
+                Ui.Get<ListBox>("lbWriteableGroupsWriteOLtoCK").SelectedIndex = 0;
+                Ui.Get<RadioButton>("rbPlanningOLtoCK").Checked = true;
+                Ui.Get<RadioButton>("rbDisplayInternalOLtoCK").Checked = true;
+            });
+            Assert.Equal(new[] { "Fertig" }, Sync("OK"));
+            Assert.Equal("Konzert", (string?)Ui.Event((string)item.UserProperties["ckEventID"]!.Value!)["title"]);
+        }
+
+        [Fact]
+        public void InConfirmAllModeEachItemWaitsForItsButton()
+        {
+            Tick("cbCKtoOL");
+            Assert.Equal(new[] { "Fertig" }, Sync("btnUebergehen", "btnCKtoOL", "OK"));
+            Assert.Equal(new[] { "Jugendfreizeit" }, Ui.Calendar.Select(item => item.Subject));
+            Assert.Contains("-> Manuell übergangen!", Ui.Log);
+            Assert.Equal(new[] { "Abbruch" }, Sync("btnAbbrechen", "OK"));
+            Assert.Single(Ui.Calendar);
+        }
+
+        [Fact]
+        public void OLtoCKButtonWritesWithTheDetailSettingsTakenFromTheItemOnceComplete()
+        {
+            Ui.Run(() => AddCategory("Jugend"));
+            AppointmentItem item = Appointment("Jugendgottesdienst", DateTime.Today.AddDays(5).AddHours(18), 60, "Jugend");
+            Tick("cbOLtoCK");
+            // die Anzeige kommt nicht aus Outlook: erst nach der Auswahl wird geschrieben
+            Assert.Equal(new[] { "ACHTUNG" }, Sync("btnOLtoCK", "OK"));
+            Ui.Run(() => Ui.Get<RadioButton>("rbDisplayInternalOLtoCK").Checked = true);
+            Assert.Equal(new[] { "Fertig" }, Ui.Person("btnOLtoCK", "OK"));
+            System.Text.Json.Nodes.JsonObject record = Ui.Event((string)item.UserProperties["ckEventID"]!.Value!);
+            Assert.Equal("[\"2\"]", record["group_ids"]!.ToJsonString());
+            Assert.Equal("fix", (string?)record["plan_state"]);
+            Assert.Equal("internal", (string?)record["mapping"]);
+        }
+
+        [Fact]
+        public void AnOldOutlookEntryIDAtTheGatewayBecomesTheGlobalAppointmentID()
+        {
+            AppointmentItem item = Appointment("Gottesdienst", new DateTime(2027, 1, 10, 10, 0, 0), 90, "Gottesdienste");
+            Ui.EditEvent("1", ev => ev["outlook_id"] = item.EntryID);
+            Ui.Run(() => Ui.Get<RadioButton>("rbKeepConflictsUndone").Checked = true);
+            Tick("cbCKtoOL");
+            Sync("OK");
+            Assert.Equal(item.GlobalAppointmentID, (string?)Ui.Event("1")["outlook_id"]);
+        }
+
+        [Fact]
+        public void TextNoteResponsibleAndTimeTextComeBackUnchangedFromCKToOLToCK()
+        {
+            Ui.Run(() => Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true);
+            Tick("cbCKtoOL");
+            Sync("OK");
+            Thread.Sleep(1100);
+            Ui.Run(() => { AppointmentItem item = Item("Gottesdienst"); item.Location = "Stadtkirche, Seiteneingang"; item.Save(); });
+            Tick("cbOLtoCK");
+            Sync("OK");
+
+            System.Text.Json.Nodes.JsonObject record = Ui.Event("1");
+            Assert.Equal("Stadtkirche, Seiteneingang", (string?)record["place"]);
+            Assert.Equal("Familiengottesdienst mit Taufe", (string?)record["text"]);
+            Assert.Equal("Kirchencafé danach", (string?)record["note"]);
+            Assert.Equal("Pfarrerin Weber", (string?)record["responsible"]);
+            Assert.Equal("Einlass ab 9:30 Uhr", (string?)record["time_text"]);
+            Assert.Equal("[{\"title\":\"Musik\",\"content\":\"Posaunenchor\",\"mapping\":\"public\"},{\"title\":\"Küster\",\"content\":\"Herr Klein\",\"mapping\":\"internal\"}]",
+                record["event_fields"]!.ToJsonString(new System.Text.Json.JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
+        }
     }
 }
