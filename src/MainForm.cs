@@ -1043,6 +1043,7 @@ namespace CKSync2
                         {
                             ckEvent.event_type = "CycleException";
                             ckEvent.from_date = exception.OriginalDate.ToString("yyyy-MM-dd");
+                            ckEvent.from_date_time = exception.OriginalDate.ToString("yyyy-MM-dd HH:mm:ss");
                             ckEvent.event_id = eventMasterEventID;
                             // The master object is reused for each exception. Clearing the ID
                             // makes the server create a new record and leaves the master record

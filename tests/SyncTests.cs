@@ -310,5 +310,38 @@ namespace CKSync2.Tests
             Assert.Equal("[{\"title\":\"Musik\",\"content\":\"Posaunenchor\",\"mapping\":\"public\"},{\"title\":\"Küster\",\"content\":\"Herr Klein\",\"mapping\":\"internal\"}]",
                 record["event_fields"]!.ToJsonString(new System.Text.Json.JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
         }
+
+        [Fact]
+        public void ADeletedOccurrenceComesBackToOutlookOnItsOwnDate()
+        {
+            DateTime start = DateTime.Today.AddDays(1).AddHours(19);
+            AppointmentItem series = Appointment("Bibelkreis", start, 60, null);
+            Ui.Run(() =>
+            {
+                series.GetRecurrencePattern().PatternEndDate = start.Date.AddDays(21);
+                series.Save();
+                series.GetRecurrencePattern().GetOccurrence(start.AddDays(7)).Delete();
+                Ui.Get<CheckBox>("cbCyclicEventsToo").Checked = true;
+                Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true;
+            });
+            Tick("cbOLtoCK");
+            Ui.Run(() =>
+            {
+                Ui.Get<CheckBox>("cbOLtoCKUseWriteSettingsForAll").Checked = true;
+                Ui.Get<ListBox>("lbWriteableGroupsWriteOLtoCK").SelectedIndex = 0;
+                Ui.Get<RadioButton>("rbFixOLtoCK").Checked = true;
+                Ui.Get<RadioButton>("rbDisplayInternalOLtoCK").Checked = true;
+            });
+            Sync("OK");
+            Thread.Sleep(1100);
+            string masterID = (string)series.UserProperties["ckEventID"]!.Value!;
+            Ui.EditEvent(masterID, ev => { ev["title"] = "Bibelkreis neu"; ev["updated_at"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"); });
+            Ui.Run(() => Ui.Get<CheckBox>("cbOLtoCK").Checked = false);
+            Tick("cbCKtoOL");
+            Sync("OK");
+            RecurrencePattern pattern = Item("Bibelkreis neu").GetRecurrencePattern();
+            Assert.Equal("Bibelkreis neu", pattern.GetOccurrence(start).Subject);
+            Assert.Throws<ArgumentException>(() => pattern.GetOccurrence(start.AddDays(7)));
+        }
     }
 }
