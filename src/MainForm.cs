@@ -2457,6 +2457,12 @@ namespace CKSync2
 
         private void clickNutzungsFunktionshinweise(object sender, EventArgs e)
         {
+            // Mono startet per Shell keine Adressen, dort öffnet xdg-open den Browser des Systems
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                System.Diagnostics.Process.Start("xdg-open", CKInit.CK_SYNC_MANUAL_URL);
+                return;
+            }
             System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(CKInit.CK_SYNC_MANUAL_URL) { UseShellExecute = true });
         }
 

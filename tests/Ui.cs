@@ -19,6 +19,7 @@ namespace CKSync2.Tests
     {
         public static readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "CKSync2.Tests." + Guid.NewGuid().ToString("N"))).FullName;
         public static readonly string DataFile = Path.Combine(Folder, "gateway.json");
+        public static readonly string OutlookStore = Path.Combine(Folder, "outlook.json");
         public static readonly int GatewayPort = new Uri(CKInit.CK_SYNC_GATEWAY_URL).Port;
         private static Gateway.GatewayServer? gateway;
 
@@ -27,7 +28,11 @@ namespace CKSync2.Tests
 
         static Ui()
         {
-            Environment.SetEnvironmentVariable("OUTLOOK_STORE", Path.Combine(Folder, "outlook.json"));
+            // wie von Hand angelegt: der Standardkalender mit einem Unterordner
+            File.WriteAllText(OutlookStore, "{\"Folders\":[{\"Name\":\"Kalender\",\"EntryID\":\"00000000KALENDER\",\"DefaultFolder\":\"olFolderCalendar\","
+                + "\"Folders\":[{\"Name\":\"Gemeindekalender\",\"EntryID\":\"00000000GEMEINDE\"}]},"
+                + "{\"Name\":\"Gelöschte Elemente\",\"EntryID\":\"00000000PAPIERKORB\",\"DefaultFolder\":\"olFolderDeletedItems\"}]}");
+            Environment.SetEnvironmentVariable("OUTLOOK_STORE", OutlookStore);
             Thread uiThread = new Thread(() => Program.Main(new string[0])) { IsBackground = true };
             uiThread.SetApartmentState(ApartmentState.STA);
             uiThread.Start();
