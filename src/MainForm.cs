@@ -2374,7 +2374,7 @@ namespace CKSync2
             Microsoft.Win32.Registry.SetValue(CKInit.CK_SYNC_REGISTRY_PATH + "\\AutoSyncConfig", "ConflictsSelection", csvString);
             // The index is saved as a string type, which is the form AutoSyncConfigurationLaden
             // parses back.
-            Microsoft.Win32.Registry.SetValue(CKInit.CK_SYNC_REGISTRY_PATH + "\\AutoSyncConfig", "ckOverwriteConflictsInDirection", ckOverwriteConflictsInDirection.SelectedIndex, Microsoft.Win32.RegistryValueKind.String);
+            Microsoft.Win32.Registry.SetValue(CKInit.CK_SYNC_REGISTRY_PATH + "\\AutoSyncConfig", "ckOverwriteConflictsInDirection", ckOverwriteConflictsInDirection.SelectedIndex.ToString(), Microsoft.Win32.RegistryValueKind.String);
             Microsoft.Win32.Registry.SetValue(CKInit.CK_SYNC_REGISTRY_PATH + "\\AutoSyncConfig", "lbWriteableGroupsWriteOLtoCKSelectedItemKeys", this.GetKeysOfKeyValueListAsCSVString(lbWriteableGroupsWriteOLtoCK.SelectedItems));
             csvString = "";
             if (rbPlanningOLtoCK.Checked)

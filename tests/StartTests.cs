@@ -49,6 +49,13 @@ namespace CKSync2.Tests
             Ui.Run(() => Ui.Get<RadioButton>("rbKeepConflictsUndone").Checked = true);
             Ui.Click("konfigurationSpeichernToolStripMenuItem");
             Ui.WaitUntil(() => Ui.Log.Contains("Auto-Sync-Konfiguration gespeichert"));
+            // Mono schreibt die Registry erst nach einigen Sekunden auf die Platte, der Auto-Sync startet sofort
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\CKSync2")!)
+            using (Microsoft.Win32.RegistryKey config = key.OpenSubKey("AutoSyncConfig")!)
+            {
+                key.Flush();
+                config.Flush();
+            }
         }
 
         [Fact]

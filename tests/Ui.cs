@@ -138,7 +138,7 @@ namespace CKSync2.Tests
             DateTime end = DateTime.Now.AddSeconds(60);
             while (!condition())
             {
-                Assert.True(DateTime.Now < end, "Zeit abgelaufen: " + what);
+                Assert.True(DateTime.Now < end, "Zeit abgelaufen: " + what + "\n" + string.Join(", ", Application.OpenForms.Cast<Form>().Select(form => form.GetType().Name + " " + form.Text)));
                 Thread.Sleep(100);
             }
         }
