@@ -103,8 +103,7 @@ namespace CKSync2.Tests
             Ui.Run(() => Ui.Einstellungen.tbProxyURL.Text = "");
             Ui.Click("cbCKtoOL");
             Ui.Run(() => Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true);
-            Ui.Click("btnStart");
-            Ui.Person("OK");
+            Ui.Sync("OK");
             Assert.Equal(new[] { "Gottesdienst", "Jugendfreizeit" },
                 Ui.Run(() => Program.myMapiNamespace.GetFolderFromID("00000000GEMEINDE").Items.Cast<AppointmentItem>().Select(item => item.Subject).OrderBy(s => s).ToArray()));
             Assert.Empty(Ui.Run(() => Program.myMapiNamespace.GetDefaultFolder(OlDefaultFolders.olFolderCalendar).Items.Cast<AppointmentItem>().ToList()));
@@ -200,8 +199,7 @@ namespace CKSync2.Tests
         {
             Ui.Click("cbCKtoOL");
             Ui.Run(() => Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true);
-            Ui.Click("btnStart");
-            Ui.Person("OK");
+            Ui.Sync("OK");
             Assert.Equal(2, Ui.Calendar.Count);
             Ui.Click("btnDeleteAllOutlookEvents");
             Assert.Equal(new[] { "ACHTUNG", "ACHTUNG" }, Ui.Person("Yes", "No"));

@@ -15,16 +15,10 @@ namespace CKSync2.Tests
             Ui.Reset();
         }
 
-        private static List<string> Sync(params string[] steps)
-        {
-            Ui.Click("btnStart");
-            return Ui.Person(steps);
-        }
-
         private static void Tick(string checkBox)
         {
             Ui.Click(checkBox);
-            Assert.True(Ui.Run(() => Ui.Get<CheckBox>(checkBox).Checked));
+            Ui.WaitUntil(() => Ui.Run(() => Ui.Get<CheckBox>(checkBox).Checked), checkBox + "\n" + Ui.Log);
         }
 
         private static AppointmentItem Appointment(string subject, DateTime start, int minutes, string? categories)
@@ -109,7 +103,7 @@ namespace CKSync2.Tests
         {
             Ui.Run(() => { Ui.Get<CheckBox>("cbCyclicEventsToo").Checked = true; Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true; });
             Tick("cbCKtoOL");
-            Assert.Equal(new[] { "Fertig" }, Sync("OK"));
+            Assert.Equal(new[] { "Fertig" }, Ui.Sync("OK"));
 
             AppointmentItem single = Item("Gottesdienst");
             Assert.Equal(new DateTime(2027, 1, 10, 10, 0, 0), single.Start);
@@ -144,11 +138,11 @@ namespace CKSync2.Tests
         {
             Ui.Run(() => Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true);
             Tick("cbCKtoOL");
-            Sync("OK");
+            Ui.Sync("OK");
             Thread.Sleep(1100); // Zeitstempel in Sekunden: die Löschung kommt nach dem Abgleich
             Ui.Run(() => { CKRequest.Send("DeleteCKEvent", "EventID=1", null); Item("Jugendfreizeit").Delete(); Ui.Get<CheckBox>("cbDeletionsToo").Checked = true; });
 
-            Assert.Equal(new[] { "TERMINLÖSCHUNG?", "Fertig" }, Sync("btnCKtoOL", "Yes", "OK"));
+            Assert.Equal(new[] { "TERMINLÖSCHUNG?", "Fertig" }, Ui.Sync("btnCKtoOL", "Yes", "OK"));
             Assert.Empty(Ui.Calendar);
             Assert.Contains("-> Übergangen, da Outlook-seitig bereits explizit gelöscht!", Ui.Log);
         }
@@ -180,7 +174,7 @@ namespace CKSync2.Tests
                 Ui.Get<RadioButton>("rbFixOLtoCK").Checked = true;
                 Ui.Get<RadioButton>("rbDisplayPublicOLtoCK").Checked = true;
             });
-            Assert.Equal(new[] { "Fertig" }, Sync("OK"));
+            Assert.Equal(new[] { "Fertig" }, Ui.Sync("OK"));
 
             string singleID = (string)single.UserProperties["ckEventID"]!.Value!;
             Assert.Equal("Chorprobe", (string?)Ui.Event(singleID)["title"]);
@@ -200,13 +194,13 @@ namespace CKSync2.Tests
         {
             Ui.Run(() => Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true);
             Tick("cbCKtoOL");
-            Sync("OK");
+            Ui.Sync("OK");
             Ui.Run(() => { Item("Gottesdienst").Delete(); Ui.Get<CheckBox>("cbDeletionsToo").Checked = true; });
             Tick("cbOLtoCK");
 
-            Assert.Equal(new[] { "TERMINLÖSCHUNG Outlook -> CKalender", "Fertig" }, Sync("No", "OK"));
+            Assert.Equal(new[] { "TERMINLÖSCHUNG Outlook -> CKalender", "Fertig" }, Ui.Sync("No", "OK"));
             Assert.Equal("0", (string?)Ui.Event("1")["deleted"]);
-            Assert.Equal(new[] { "TERMINLÖSCHUNG Outlook -> CKalender", "Fertig" }, Sync("Yes", "OK"));
+            Assert.Equal(new[] { "TERMINLÖSCHUNG Outlook -> CKalender", "Fertig" }, Ui.Sync("Yes", "OK"));
             Assert.Equal("1", (string?)Ui.Event("1")["deleted"]);
         }
 
@@ -216,8 +210,8 @@ namespace CKSync2.Tests
             Ui.Run(() => { Ui.Get<CheckBox>("cbCyclicEventsToo").Checked = true; Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true; });
             Tick("cbCKtoOL");
             Tick("cbOLtoCK");
-            Sync("OK");
-            Assert.Equal(new[] { "Fertig" }, Sync("OK"));
+            Ui.Sync("OK");
+            Assert.Equal(new[] { "Fertig" }, Ui.Sync("OK"));
             Assert.Equal(3, Ui.Log.Split('\n').Count(line => line.Contains("-> Termin bereits beidseitig aktuell -> übergangen")));
             Assert.Equal(2, Ui.Log.Split('\n').Count(line => line.Trim() == "0 Termineinträge"));
 
@@ -225,11 +219,11 @@ namespace CKSync2.Tests
             Ui.Run(() => { AppointmentItem item = Item("Gottesdienst"); item.Subject = "Gottesdienst (Outlook)"; item.Save(); });
             Ui.EditEvent("1", ev => { ev["title"] = "Gottesdienst (CKalender)"; ev["updated_at"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"); });
             Ui.Run(() => Ui.Get<RadioButton>("rbKeepConflictsUndone").Checked = true);
-            Sync("OK");
+            Ui.Sync("OK");
             Assert.Contains("-> Terminkonflikt aufgrund Voreinstellung unbearbeitet übergangen!", Ui.Log);
             Assert.Equal("Gottesdienst (CKalender)", (string?)Ui.Event("1")["title"]);
             Ui.Run(() => { Ui.Get<RadioButton>("rbOverwriteConflictsInDirection").Checked = true; Ui.Get<ComboBox>("ckOverwriteConflictsInDirection").SelectedIndex = 0; });
-            Sync("OK");
+            Ui.Sync("OK");
             Assert.Single(Ui.Calendar, item => item.Subject == "Gottesdienst (CKalender)");
         }
 
@@ -248,7 +242,7 @@ namespace CKSync2.Tests
                 Ui.Get<RadioButton>("rbPlanningOLtoCK").Checked = true;
                 Ui.Get<RadioButton>("rbDisplayInternalOLtoCK").Checked = true;
             });
-            Assert.Equal(new[] { "Fertig" }, Sync("OK"));
+            Assert.Equal(new[] { "Fertig" }, Ui.Sync("OK"));
             Assert.Equal("Konzert", (string?)Ui.Event((string)item.UserProperties["ckEventID"]!.Value!)["title"]);
         }
 
@@ -256,10 +250,10 @@ namespace CKSync2.Tests
         public void InConfirmAllModeEachItemWaitsForItsButton()
         {
             Tick("cbCKtoOL");
-            Assert.Equal(new[] { "Fertig" }, Sync("btnUebergehen", "btnCKtoOL", "OK"));
+            Assert.Equal(new[] { "Fertig" }, Ui.Sync("btnUebergehen", "btnCKtoOL", "OK"));
             Assert.Equal(new[] { "Jugendfreizeit" }, Ui.Calendar.Select(item => item.Subject));
             Assert.Contains("-> Manuell übergangen!", Ui.Log);
-            Assert.Equal(new[] { "Abbruch" }, Sync("btnAbbrechen", "OK"));
+            Assert.Equal(new[] { "Abbruch" }, Ui.Sync("btnAbbrechen", "OK"));
             Assert.Single(Ui.Calendar);
         }
 
@@ -270,9 +264,10 @@ namespace CKSync2.Tests
             AppointmentItem item = Appointment("Jugendgottesdienst", DateTime.Today.AddDays(5).AddHours(18), 60, "Jugend");
             Tick("cbOLtoCK");
             // die Anzeige kommt nicht aus Outlook: erst nach der Auswahl wird geschrieben
-            Assert.Equal(new[] { "ACHTUNG" }, Sync("btnOLtoCK", "OK"));
+            Ui.Click("btnStart");
+            Assert.Equal(new[] { "ACHTUNG" }, Ui.Person("btnOLtoCK", "OK"));
             Ui.Run(() => Ui.Get<RadioButton>("rbDisplayInternalOLtoCK").Checked = true);
-            Assert.Equal(new[] { "Fertig" }, Ui.Person("btnOLtoCK", "OK"));
+            Assert.Equal(new[] { "Fertig" }, Ui.Finish("btnOLtoCK", "OK"));
             System.Text.Json.Nodes.JsonObject record = Ui.Event((string)item.UserProperties["ckEventID"]!.Value!);
             Assert.Equal("[\"2\"]", record["group_ids"]!.ToJsonString());
             Assert.Equal("fix", (string?)record["plan_state"]);
@@ -286,7 +281,7 @@ namespace CKSync2.Tests
             Ui.EditEvent("1", ev => ev["outlook_id"] = item.EntryID);
             Ui.Run(() => Ui.Get<RadioButton>("rbKeepConflictsUndone").Checked = true);
             Tick("cbCKtoOL");
-            Sync("OK");
+            Ui.Sync("OK");
             Assert.Equal(item.GlobalAppointmentID, (string?)Ui.Event("1")["outlook_id"]);
         }
 
@@ -295,11 +290,11 @@ namespace CKSync2.Tests
         {
             Ui.Run(() => Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true);
             Tick("cbCKtoOL");
-            Sync("OK");
+            Ui.Sync("OK");
             Thread.Sleep(1100);
             Ui.Run(() => { AppointmentItem item = Item("Gottesdienst"); item.Location = "Stadtkirche, Seiteneingang"; item.Save(); });
             Tick("cbOLtoCK");
-            Sync("OK");
+            Ui.Sync("OK");
 
             System.Text.Json.Nodes.JsonObject record = Ui.Event("1");
             Assert.Equal("Stadtkirche, Seiteneingang", (string?)record["place"]);
@@ -332,13 +327,13 @@ namespace CKSync2.Tests
                 Ui.Get<RadioButton>("rbFixOLtoCK").Checked = true;
                 Ui.Get<RadioButton>("rbDisplayInternalOLtoCK").Checked = true;
             });
-            Sync("OK");
+            Ui.Sync("OK");
             Thread.Sleep(1100);
             string masterID = (string)series.UserProperties["ckEventID"]!.Value!;
             Ui.EditEvent(masterID, ev => { ev["title"] = "Bibelkreis neu"; ev["updated_at"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"); });
             Ui.Run(() => Ui.Get<CheckBox>("cbOLtoCK").Checked = false);
             Tick("cbCKtoOL");
-            Sync("OK");
+            Ui.Sync("OK");
             RecurrencePattern pattern = Item("Bibelkreis neu").GetRecurrencePattern();
             Assert.Equal("Bibelkreis neu", pattern.GetOccurrence(start).Subject);
             Assert.Throws<ArgumentException>(() => pattern.GetOccurrence(start.AddDays(7)));

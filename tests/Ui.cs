@@ -82,8 +82,10 @@ namespace CKSync2.Tests
         {
             object control = typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(Main)!;
             Assert.True(Run(() => (control as Control)?.Enabled ?? true), name + " ist gesperrt");
+            ManualResetEventSlim clicked = new ManualResetEventSlim();
             Main.BeginInvoke(new Action(() =>
             {
+                clicked.Set();
                 if (control is ToolStripMenuItem menuItem)
                 {
                     menuItem.PerformClick();
@@ -93,6 +95,7 @@ namespace CKSync2.Tests
                     typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(control, new object[] { EventArgs.Empty });
                 }
             }));
+            clicked.Wait();
         }
 
         // Ein Steuerelement des Hauptfensters; nur auf dem UI-Thread benutzen
@@ -111,6 +114,7 @@ namespace CKSync2.Tests
             List<string> captions = new List<string>();
             foreach (string step in steps)
             {
+                Form? answered = null;
                 WaitUntil(() => Run(() =>
                 {
                     Form? box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm");
@@ -120,6 +124,7 @@ namespace CKSync2.Tests
                         if (button == null) return false;
                         captions.Add(box.Text);
                         button.PerformClick();
+                        answered = box;
                         return true;
                     }
                     if (step.StartsWith("btn") && (string)typeof(MainForm).GetField("nextProcessCommand", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(Main)! == "WAITING_FOR_BUTTON_COMMAND")
@@ -129,13 +134,29 @@ namespace CKSync2.Tests
                     }
                     return false;
                 }), "Schritt '" + step + "' nach " + string.Join(", ", captions) + "\n" + Log);
+                // erst weiter, wenn die Meldung wirklich zu ist und ihr Aufrufer weiterläuft
+                WaitUntil(() => answered == null || !Run(() => Application.OpenForms.Cast<Form>().Contains(answered)));
             }
+            return captions;
+        }
+
+        // Start drücken, die Schritte tun und warten, bis das Fenster wieder frei ist
+        public static List<string> Sync(params string[] steps)
+        {
+            Click("btnStart");
+            return Finish(steps);
+        }
+
+        public static List<string> Finish(params string[] steps)
+        {
+            List<string> captions = Person(steps);
+            WaitUntil(() => Run(() => Get<CheckBox>("cbCKtoOL").Enabled), "Ende der Synchronisation");
             return captions;
         }
 
         public static void WaitUntil(Func<bool> condition, string what = "")
         {
-            DateTime end = DateTime.Now.AddSeconds(60);
+            DateTime end = DateTime.Now.AddSeconds(20);
             while (!condition())
             {
                 Assert.True(DateTime.Now < end, "Zeit abgelaufen: " + what + "\n" + string.Join(", ", Application.OpenForms.Cast<Form>().Select(form => form.GetType().Name + " " + form.Text)));
