@@ -104,6 +104,8 @@ namespace CKSync2.Tests
             Ui.Run(() => { Ui.Get<CheckBox>("cbCyclicEventsToo").Checked = true; Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true; });
             Tick("cbCKtoOL");
             Assert.Equal(new[] { "Fertig" }, Ui.Sync("OK"));
+            Assert.Contains("10.01.2027, 10:00 Uhr - 10.01.2027, 11:30 Uhr: \"Gottesdienst\" [Einzel-Termin]", Ui.Log);
+            Assert.Contains("15.01.2027 - 16.01.2027: \"Jugendfreizeit\" [Einzel-Termin]", Ui.Log);
 
             AppointmentItem single = Item("Gottesdienst");
             Assert.Equal(new DateTime(2027, 1, 10, 10, 0, 0), single.Start);
