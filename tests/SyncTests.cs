@@ -35,6 +35,18 @@ namespace CKSync2.Tests
             });
         }
 
+        // Detail-Einstellungen OL -> CK für alle Termine: eine Gruppe, Status fix, die Anzeige
+        private static void WriteSettingsForAll(int groupIndex, string display)
+        {
+            Ui.Run(() =>
+            {
+                Ui.Get<CheckBox>("cbOLtoCKUseWriteSettingsForAll").Checked = true;
+                Ui.Get<ListBox>("lbWriteableGroupsWriteOLtoCK").SelectedIndex = groupIndex;
+                Ui.Get<RadioButton>("rbFixOLtoCK").Checked = true;
+                Ui.Get<RadioButton>(display).Checked = true;
+            });
+        }
+
         private static void AddCategory(string name)
         {
             if (!Program.myMapiNamespace.Categories.Cast<Category>().Any(category => category.Name == name))
@@ -169,13 +181,7 @@ namespace CKSync2.Tests
                 Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true;
             });
             Tick("cbOLtoCK");
-            Ui.Run(() =>
-            {
-                Ui.Get<CheckBox>("cbOLtoCKUseWriteSettingsForAll").Checked = true;
-                Ui.Get<ListBox>("lbWriteableGroupsWriteOLtoCK").SelectedIndex = 1;
-                Ui.Get<RadioButton>("rbFixOLtoCK").Checked = true;
-                Ui.Get<RadioButton>("rbDisplayPublicOLtoCK").Checked = true;
-            });
+            WriteSettingsForAll(1, "rbDisplayPublicOLtoCK");
             Assert.Equal(new[] { "Fertig" }, Ui.Sync("OK"));
 
             string singleID = (string)single.UserProperties["ckEventID"]!.Value!;
@@ -239,11 +245,8 @@ namespace CKSync2.Tests
             {
                 Ui.Get<RadioButton>("rbOverwriteConflictsInDirection").Checked = true;
                 Ui.Get<ComboBox>("ckOverwriteConflictsInDirection").SelectedIndex = 0;
-                Ui.Get<CheckBox>("cbOLtoCKUseWriteSettingsForAll").Checked = true;
-                Ui.Get<ListBox>("lbWriteableGroupsWriteOLtoCK").SelectedIndex = 0;
-                Ui.Get<RadioButton>("rbPlanningOLtoCK").Checked = true;
-                Ui.Get<RadioButton>("rbDisplayInternalOLtoCK").Checked = true;
             });
+            WriteSettingsForAll(0, "rbDisplayInternalOLtoCK");
             Assert.Equal(new[] { "Fertig" }, Ui.Sync("OK"));
             Assert.Equal("Konzert", (string?)Ui.Event((string)item.UserProperties["ckEventID"]!.Value!)["title"]);
         }
@@ -322,13 +325,7 @@ namespace CKSync2.Tests
                 Ui.Get<RadioButton>("rbKonflikteManuellBestaetigen").Checked = true;
             });
             Tick("cbOLtoCK");
-            Ui.Run(() =>
-            {
-                Ui.Get<CheckBox>("cbOLtoCKUseWriteSettingsForAll").Checked = true;
-                Ui.Get<ListBox>("lbWriteableGroupsWriteOLtoCK").SelectedIndex = 0;
-                Ui.Get<RadioButton>("rbFixOLtoCK").Checked = true;
-                Ui.Get<RadioButton>("rbDisplayInternalOLtoCK").Checked = true;
-            });
+            WriteSettingsForAll(0, "rbDisplayInternalOLtoCK");
             Ui.Sync("OK");
             Thread.Sleep(1100);
             string masterID = (string)series.UserProperties["ckEventID"]!.Value!;
