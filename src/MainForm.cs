@@ -1168,9 +1168,9 @@ namespace CKSync2
                         throw new NotSupportedException();
                 }
                 ckEvent.from_date = rp.PatternStartDate.ToString("yyyy-MM-dd");
-                // For a series the dates come from the pattern, not from the first occurrence.
-                // from_time is empty for all-day events, which gives for example "2024-03-01 :00".
-                ckEvent.from_date_time = ckEvent.from_date + " " + ckEvent.from_time + ":00";
+                // For a series the dates come from the pattern, not from the first occurrence; the
+                // time part stays the one set above (" 00:00:00" for all-day events).
+                ckEvent.from_date_time = ckEvent.from_date + ckEvent.from_date_time.Substring(10);
                 // A pattern end on or after 2037-12-31 23:59:59 counts as an open-ended series, so
                 // until_date and until_date_time are left empty.
                 if (rp.PatternEndDate >= DateTime.Parse("2037-12-31 23:59:59"))
@@ -1181,7 +1181,7 @@ namespace CKSync2
                 else
                 {
                     ckEvent.until_date = rp.PatternEndDate.ToString("yyyy-MM-dd");
-                    ckEvent.until_date_time = ckEvent.until_date + " " + ckEvent.until_time + ":00";
+                    ckEvent.until_date_time = ckEvent.until_date + ckEvent.until_date_time.Substring(10);
                 }
             }
             else

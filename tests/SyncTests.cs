@@ -312,13 +312,14 @@ namespace CKSync2.Tests
         }
 
         [Fact]
-        public void ADeletedOccurrenceComesBackToOutlookOnItsOwnDate()
+        public void AnAllDaySeriesComesBackToOutlookWithItsDeletedOccurrenceOnItsOwnDate()
         {
-            DateTime start = DateTime.Today.AddDays(1).AddHours(19);
-            AppointmentItem series = Appointment("Bibelkreis", start, 60, null);
+            DateTime start = DateTime.Today.AddDays(1);
+            AppointmentItem series = Appointment("Bibelkreis", start, 24 * 60, null);
             Ui.Run(() =>
             {
-                series.GetRecurrencePattern().PatternEndDate = start.Date.AddDays(21);
+                series.AllDayEvent = true;
+                series.GetRecurrencePattern().PatternEndDate = start.AddDays(21);
                 series.Save();
                 series.GetRecurrencePattern().GetOccurrence(start.AddDays(7)).Delete();
                 Ui.Get<CheckBox>("cbCyclicEventsToo").Checked = true;
@@ -333,6 +334,7 @@ namespace CKSync2.Tests
             Ui.Run(() => Ui.Get<CheckBox>("cbOLtoCK").Checked = false);
             Tick("cbCKtoOL");
             Ui.Sync("OK");
+            Assert.True(Item("Bibelkreis neu").AllDayEvent);
             RecurrencePattern pattern = Item("Bibelkreis neu").GetRecurrencePattern();
             Assert.Equal("Bibelkreis neu", pattern.GetOccurrence(start).Subject);
             Assert.Throws<ArgumentException>(() => pattern.GetOccurrence(start.AddDays(7)));
