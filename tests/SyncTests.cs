@@ -154,7 +154,7 @@ namespace CKSync2.Tests
             Tick("cbCKtoOL");
             Ui.Sync("OK");
             Thread.Sleep(1100); // Zeitstempel in Sekunden: die Löschung kommt nach dem Abgleich
-            Ui.Run(() => { CKRequest.Send("DeleteCKEvent", "EventID=1", null); Item("Jugendfreizeit").Delete(); Ui.Get<CheckBox>("cbDeletionsToo").Checked = true; });
+            Ui.Run(() => { CKRequest.Send("DeleteCKEvent", "EventID=1"); Item("Jugendfreizeit").Delete(); Ui.Get<CheckBox>("cbDeletionsToo").Checked = true; });
 
             Assert.Equal(new[] { "TERMINLÖSCHUNG?", "Fertig" }, Ui.Sync("btnCKtoOL", "Yes", "OK"));
             Assert.Empty(Ui.Calendar);
