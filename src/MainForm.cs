@@ -1623,6 +1623,13 @@ namespace CKSync2
             ckEvent.note = MainForm.getStringBetween(sOLBody, "Notiz: ", Environment.NewLine);
             ckEvent.responsible = MainForm.getStringBetween(sOLBody, "Verantwortlich: ", Environment.NewLine);
             ckEvent.time_text = MainForm.getStringBetween(sOLBody, "Zeitzusatz: ", Environment.NewLine);
+            // An event without text starts its body with a prefixed line or a custom field.
+            string sFirstLine = sOLBody.Split(Environment.NewLine)[0];
+            if (sFirstLine.StartsWith("Notiz: ") || sFirstLine.StartsWith("Verantwortlich: ") || sFirstLine.StartsWith("Zeitzusatz: ")
+                || sFirstLine.EndsWith(" [öffentlich]") || sFirstLine.EndsWith(" [intern]"))
+            {
+                ckEvent.text = "";
+            }
 
             // custom event fields
             List<CKEventField> ckEventFieldList = new List<CKEventField>();
@@ -1666,7 +1673,7 @@ namespace CKSync2
 
         /// <summary>
         /// Returns the text before strEnd, or before altStrEnd if strEnd is not found. Returns
-        /// empty if neither is found or the text is empty.
+        /// the whole text if neither is found, and empty if the text is empty.
         /// </summary>
         public static string getStringTill(string strSource, string strEnd, string altStrEnd = null)
         {
@@ -1679,21 +1686,21 @@ namespace CKSync2
             else if (altStrEnd != null)
             {
                 int altPos = strSource.IndexOf(altStrEnd);
-                if (altPos < 1) return "";
+                if (altPos < 0) return strSource;
                 return strSource.Substring(0, altPos);
             }
 
-            return "";
+            return strSource;
         }
 
         /// <summary>
-        /// Returns the text after strStart up to strEnd. Both markers must be somewhere in the
-        /// source, or the result is empty.
+        /// Returns the text after strStart up to strEnd, or to the end of the source if strEnd
+        /// does not follow. Empty if strStart is not in the source.
         /// </summary>
         public static string getStringBetween(string strSource, string strStart, string strEnd)
         {
             if (isEmpty(strSource)) return "";
-            if (strSource.Contains(strStart) && strSource.Contains(strEnd))
+            if (strSource.Contains(strStart))
             {
                 int Start, End;
                 Start = strSource.IndexOf(strStart, 0) + strStart.Length;

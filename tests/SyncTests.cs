@@ -298,7 +298,12 @@ namespace CKSync2.Tests
             Ui.Sync("OK");
             Thread.Sleep(1100);
             Ui.Run(() => { AppointmentItem item = Item("Gottesdienst"); item.Location = "Stadtkirche, Seiteneingang"; item.Save(); });
+            Ui.Run(() => { AppointmentItem item = Item("Jugendfreizeit"); item.Location = "Zeltplatz"; item.Save(); });
+            AppointmentItem feast = Appointment("Sommerfest", DateTime.Today.AddDays(3).AddHours(15), 180, null);
+            AppointmentItem audit = Appointment("Kassenprüfung", DateTime.Today.AddDays(4).AddHours(19), 60, null);
+            Ui.Run(() => { feast.Body = "Grillen und Spiele"; feast.Save(); audit.Body = "Verantwortlich: Herr Klein"; audit.Save(); });
             Tick("cbOLtoCK");
+            WriteSettingsForAll(0, "rbDisplayInternalOLtoCK");
             Ui.Sync("OK");
 
             System.Text.Json.Nodes.JsonObject record = Ui.Event("1");
@@ -309,6 +314,12 @@ namespace CKSync2.Tests
             Assert.Equal("Einlass ab 9:30 Uhr", (string?)record["time_text"]);
             Assert.Equal("[{\"title\":\"Musik\",\"content\":\"Posaunenchor\",\"mapping\":\"public\"},{\"title\":\"Küster\",\"content\":\"Herr Klein\",\"mapping\":\"internal\"}]",
                 record["event_fields"]!.ToJsonString(new System.Text.Json.JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
+            // ein Body nur aus Text, ohne Leerzeile danach, und einer nur aus einer Zeile mit Präfix
+            Assert.Equal("Wochenende im Freizeitheim", (string?)Ui.Event("2")["text"]);
+            Assert.Equal("Grillen und Spiele", (string?)Ui.Event((string)feast.UserProperties["ckEventID"]!.Value!)["text"]);
+            record = Ui.Event((string)audit.UserProperties["ckEventID"]!.Value!);
+            Assert.Equal("", (string?)record["text"]);
+            Assert.Equal("Herr Klein", (string?)record["responsible"]);
         }
 
         [Fact]
