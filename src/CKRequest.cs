@@ -45,11 +45,11 @@ namespace CKSync2
                 return response;
             }
 
-            // Values are appended without URL encoding, so a login or parameter holding '&', '='
-            // or '+' changes how the form body is split.
+            // Login and JData are URL-encoded, so a '&', '=', '+' or '%' in them arrives as typed.
+            // The callers' own parameters are appended as they are.
             postParameterString = "CKSync2Version=" + CKInit.CK_SYNC2_VERSION;
-            postParameterString += "&Username=" + Program.myEinstellungenForm.tbNutzername.Text;
-            postParameterString += "&Usercode=" +  Program.myEinstellungenForm.tbPasswort.Text;
+            postParameterString += "&Username=" + WebUtility.UrlEncode(Program.myEinstellungenForm.tbNutzername.Text);
+            postParameterString += "&Usercode=" +  WebUtility.UrlEncode(Program.myEinstellungenForm.tbPasswort.Text);
             postParameterString += "&Command=" + command;
 
             if (postParameters.Length > 0)
@@ -66,7 +66,7 @@ namespace CKSync2
             if (postDataToJSON != null)
             {
                 // The object goes out as one JSON string under JData, after all plain parameters.
-                postParameterString += "&JData=" + JsonSerializer.Serialize(postDataToJSON); 
+                postParameterString += "&JData=" + WebUtility.UrlEncode(JsonSerializer.Serialize(postDataToJSON)); 
             }
 
             // Nachricht in die Console schreiben (ohne Passwort)
@@ -75,7 +75,7 @@ namespace CKSync2
             // Masking needs a non-empty password, since replacing "&Usercode=" with an empty
             // password would blank nothing useful and could match the wrong text.
             string logParameterString = passwordText.Length > 0
-                ? postParameterString.Replace("&Usercode=" + passwordText, "&Usercode=***")
+                ? postParameterString.Replace("&Usercode=" + WebUtility.UrlEncode(passwordText), "&Usercode=***")
                 : postParameterString;
             Program.myMainForm.LogDebug("REQUEST: " + logParameterString);
 

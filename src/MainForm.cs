@@ -324,7 +324,7 @@ namespace CKSync2
                         // Variants and exceptions are only applied when their series was actually
                         // written to Outlook during this run, so they must come after their master
                         // in ckArray.
-                        if (!this.CKIDsOLIDsProcessedReally.ContainsKey(ckEvent.id))
+                        if (!this.CKIDsOLIDsProcessedReally.ContainsKey(ckEvent.event_id))
                         {
                             Log("-> Übergangen, da kein zugehöriger MASTER-Termin synchronisiert!");
                         }
@@ -334,7 +334,7 @@ namespace CKSync2
                             string master_outlook_entry_id = "";
                             // The stored value is the master's GlobalAppointmentID. The variant's
                             // outlook_id is replaced with it so it points at the series.
-                            this.CKIDsOLIDsProcessed.TryGetValue(ckEvent.id, out master_outlook_entry_id);
+                            this.CKIDsOLIDsProcessed.TryGetValue(ckEvent.event_id, out master_outlook_entry_id);
                             if (!isEmpty(master_outlook_entry_id))
                             {
                                 ckEvent.outlook_id = master_outlook_entry_id;
@@ -469,7 +469,13 @@ namespace CKSync2
                 {
                     // The confirmation below runs for every item, so an Outlook deletion is never
                     // sent to CKalender without a Yes.
-                    CKEvent ckEvent = this.LoadCKEvent(ckEventIdToDelete);
+                    CKEvent? ckEvent = this.LoadCKEvent(ckEventIdToDelete);
+                    if (ckEvent == null)
+                    {
+                        Log("-> Übergangen, da CKalender-Termin " + ckEventIdToDelete + " nicht geladen werden konnte!");
+                        this.updateProgressBarStep(1);
+                        continue;
+                    }
                     string logText_Event = this.getFortschrittText(1) + ": " + getTimeStringCK(ckEvent);
                     logText_Event += ": \"" + ckEvent.title + "\"";
                     logText_Event += " [" + this.getEventtypDeutsch(ckEvent) + " - ZUR LÖSCHUNG]";
@@ -806,13 +812,14 @@ namespace CKSync2
         {
             if (ckEvent == null || olEvent == null) return false;
             Cursor.Current = Cursors.WaitCursor;
-            // A recurring item is deleted and recreated as a plain appointment, so the recurrence
-            // is rebuilt from the CKalender data alone. Old Outlook exceptions are dropped, and
-            // the old ID goes into the deleted map so the OL to CK pass skips it.
+            // A recurring item is replaced by a new plain appointment, so the recurrence is
+            // rebuilt from the CKalender data alone. Old Outlook exceptions are dropped. The old
+            // item is deleted only right before the new one is saved, and its ID goes into the
+            // deleted map so the OL to CK pass skips it.
+            Microsoft.Office.Interop.Outlook.AppointmentItem? olRecurringEventToDelete = null;
             if (olEvent.IsRecurring)
             {
-                this.CKIDsOLIDsDeleted.Add(ckEvent.id, olEvent.GlobalAppointmentID);
-                olEvent.Delete();
+                olRecurringEventToDelete = olEvent;
                 olEvent = Program.myCurrentSelectedOutlookCalendarFolder.Items.Add(Microsoft.Office.Interop.Outlook.OlItemType.olAppointmentItem);
             }
             olEvent.Subject = ckEvent.title;
@@ -991,6 +998,11 @@ namespace CKSync2
                     return false;
                 }
             }
+            if (olRecurringEventToDelete != null)
+            {
+                this.CKIDsOLIDsDeleted.Add(ckEvent.id, olRecurringEventToDelete.GlobalAppointmentID);
+                olRecurringEventToDelete.Delete();
+            }
             // The item must be saved first, because only then do the GlobalAppointmentID and last
             // modification time reported below hold their final values.
             olEvent.Save();
@@ -1058,7 +1070,7 @@ namespace CKSync2
                             fillCKEventDataByOLEventData(ref ckEventCycleVariant, ref exOlEvent, true);
                             ckEventCycleVariant.event_type = "CycleVariant";
                             ckEventCycleVariant.event_id = eventMasterEventID;
-                            ckEvent.id = ""; // new record - so dismiss old id
+                            ckEventCycleVariant.id = ""; // new record - so dismiss old id
                             CKRequest.Send("WriteCKEvent", "", ckEventCycleVariant);
                         }
                     }

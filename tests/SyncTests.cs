@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -74,7 +75,9 @@ namespace CKSync2.Tests
             Assert.Equal(new[] { "ACHTUNG" }, Ui.Person("OK"));
             Assert.False(Ui.Run(() => Ui.Get<CheckBox>("cbCKtoOL").Checked));
 
-            Ui.Run(() => Ui.Einstellungen.tbPasswort.Text = "demo");
+            // ein Passwort mit Zeichen, die in einem Formular-Body etwas bedeuten
+            File.WriteAllText(Ui.DataFile, File.ReadAllText(Ui.DataFile).Replace("\"password\": \"demo\"", "\"password\": \"de&mo+1%\""));
+            Ui.Run(() => Ui.Einstellungen.tbPasswort.Text = "de&mo+1%");
             Tick("cbCKtoOL");
             Assert.Equal(new[] { "Gottesdienste", "Jugend", "Vorstand" },
                 Ui.Run(() => Ui.Get<ListBox>("lbCKReadableGroups").SelectedItems.Cast<KeyValuePair<string, string>>().Select(group => group.Value).OrderBy(title => title).ToArray()));
@@ -145,6 +148,13 @@ namespace CKSync2.Tests
             Assert.Contains("Vorstand", Ui.Run(() => Program.myMapiNamespace.Categories.Cast<Category>().Select(c => c.Name).ToList()));
             Assert.Equal(single.GlobalAppointmentID, (string?)Ui.Event("1")["outlook_id"]);
             Assert.Equal(series.GlobalAppointmentID, (string?)Ui.Event("3")["outlook_id"]);
+            Assert.Equal(series.GlobalAppointmentID, (string?)Ui.Event("4")["outlook_id"]);
+
+            // eine Zyklusart, die Outlook nicht kennt, lässt die vorhandene Serie stehen
+            Thread.Sleep(1100);
+            Ui.EditEvent("3", ev => { ev["cycle"] = "hourly"; ev["updated_at"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"); });
+            Assert.Equal(new[] { "Achtung", "Fertig" }, Ui.Sync("OK", "OK"));
+            Assert.Equal(series.GlobalAppointmentID, Item("Vorstandssitzung").GlobalAppointmentID);
         }
 
         [Fact]
@@ -208,8 +218,16 @@ namespace CKSync2.Tests
 
             Assert.Equal(new[] { "TERMINLÖSCHUNG Outlook -> CKalender", "Fertig" }, Ui.Sync("No", "OK"));
             Assert.Equal("0", (string?)Ui.Event("1")["deleted"]);
-            Assert.Equal(new[] { "TERMINLÖSCHUNG Outlook -> CKalender", "Fertig" }, Ui.Sync("Yes", "OK"));
+            // ein Termin, der in CKalender inzwischen fehlt, wird übergangen
+            Ui.Run(() => Item("Jugendfreizeit").Delete());
+            Ui.Click("btnStart");
+            Ui.WaitUntil(() => Ui.Run(() => System.Windows.Forms.Application.OpenForms.Cast<Form>().Any(form => form.Text == "TERMINLÖSCHUNG Outlook -> CKalender")));
+            System.Text.Json.Nodes.JsonObject data = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(Ui.DataFile))!.AsObject();
+            data["events"]!.AsArray().Remove(data["events"]!.AsArray().Single(ev => (string?)ev!["id"] == "2"));
+            File.WriteAllText(Ui.DataFile, data.ToJsonString());
+            Assert.Equal(new[] { "TERMINLÖSCHUNG Outlook -> CKalender", "Fertig" }, Ui.Finish("Yes", "OK"));
             Assert.Equal("1", (string?)Ui.Event("1")["deleted"]);
+            Assert.Contains("-> Übergangen, da CKalender-Termin 2 nicht geladen werden konnte!", Ui.Log);
         }
 
         [Fact]

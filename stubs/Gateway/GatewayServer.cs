@@ -95,23 +95,16 @@ namespace Gateway
             }
         }
 
-        // CKRequest hängt die Werte ohne URL-Kodierung an und schickt JData immer zuletzt,
-        // JData ist also alles hinter seinem Schlüssel, was immer das JSON enthält.
+        // Ein Formular-Body wie jeder Server ihn liest: Paare durch "&" getrennt, URL-kodiert
         private static Dictionary<string, string> ParseForm(string body)
         {
             Dictionary<string, string> form = new Dictionary<string, string>();
-            int jDataPos = body.IndexOf("&JData=");
-            if (jDataPos >= 0)
-            {
-                form["JData"] = body.Substring(jDataPos + "&JData=".Length);
-                body = body.Substring(0, jDataPos);
-            }
             foreach (string pair in body.Split('&'))
             {
                 int pos = pair.IndexOf('=');
                 if (pos > 0)
                 {
-                    form[pair.Substring(0, pos)] = pair.Substring(pos + 1);
+                    form[WebUtility.UrlDecode(pair.Substring(0, pos))] = WebUtility.UrlDecode(pair.Substring(pos + 1));
                 }
             }
             return form;
@@ -194,6 +187,12 @@ namespace Gateway
                     if (form.ContainsKey("outlook_last_entry_time"))
                     {
                         eventByID["outlook_last_entry_time"] = Param("outlook_last_entry_time");
+                        // Variante und Ausnahme ändern die Outlook-Serie ihres Masters: dessen Abgleich rückt mit
+                        JsonObject? master = events.FirstOrDefault(ev => Text(eventByID["event_id"]).Length > 0 && Text(ev["id"]) == Text(eventByID["event_id"]));
+                        if (master != null)
+                        {
+                            master["outlook_last_entry_time"] = Param("outlook_last_entry_time");
+                        }
                     }
                     Save(data);
                     return "true";
@@ -232,14 +231,10 @@ namespace Gateway
                 {
                     continue;
                 }
-                // Varianten und Ausnahmen direkt hinter ihrem Master, mit dessen id
+                // Varianten und Ausnahmen direkt hinter ihrem Master, mit eigener id und dessen als event_id
                 foreach (JsonObject child in events.Where(child => Text(child["event_id"]) == Text(ev["id"]) && Text(child["id"]) != Text(ev["id"]) && Wanted(child)))
                 {
-                    JsonObject childRow = Row(child, groups);
-                    childRow["variant_id"] = Text(child["id"]);
-                    childRow["id"] = Text(ev["id"]);
-                    childRow["event_id"] = Text(ev["id"]);
-                    rows.Add(childRow);
+                    rows.Add(Row(child, groups));
                 }
             }
             return rows;
