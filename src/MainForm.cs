@@ -55,12 +55,12 @@ namespace CKSync2
             CKResponse response = CKRequest.Send("LoadCKEvent", "EventID=" + ckEventID, null);
             if (response.isOK())
             {
-                CKEvent[]? abArray = System.Text.Json.JsonSerializer.Deserialize<CKEvent[]>(response.JSON);
-                if (abArray != null)
+                CKEvent[]? ckEventArray = System.Text.Json.JsonSerializer.Deserialize<CKEvent[]>(response.JSON);
+                if (ckEventArray != null)
                 {
-                    if (abArray.Length == 1)
+                    if (ckEventArray.Length == 1)
                     {
-                        return abArray[0];
+                        return ckEventArray[0];
                     }
                 }
             }
@@ -212,7 +212,7 @@ namespace CKSync2
             bool bOLFound = false;
             CKEvent[]? ckArray = new CKEvent[] { };
             List<Microsoft.Office.Interop.Outlook.AppointmentItem> olEvents = new List<Microsoft.Office.Interop.Outlook.AppointmentItem>();
-            List<string> olEventIDsToDeleteBecauseOfDeletedInOutlook = new List<string>();
+            List<string> ckEventIDsToDeleteBecauseOfDeletedInOutlook = new List<string>();
             // Prüfung
             if (!this.checkAllStartVoraussetzungenWithMessages())
             {
@@ -246,8 +246,8 @@ namespace CKSync2
             // before any item is written, so items created in this run are not counted.
             if (cbOLtoCK.Checked && cbDeletionsToo.Checked)
             {
-                olEventIDsToDeleteBecauseOfDeletedInOutlook = this.findCKEventIDsDeletedInOutlook();
-                progressBar.Maximum += olEventIDsToDeleteBecauseOfDeletedInOutlook.Count;
+                ckEventIDsToDeleteBecauseOfDeletedInOutlook = this.findCKEventIDsDeletedInOutlook();
+                progressBar.Maximum += ckEventIDsToDeleteBecauseOfDeletedInOutlook.Count;
             }
             // A step of 0 only refreshes the label with the new maximum.
             this.updateProgressBarStep(0); // nur reset anzeigen
@@ -331,14 +331,14 @@ namespace CKSync2
                         else
                         {
                             Microsoft.Office.Interop.Outlook.AppointmentItem olMasterEvent = null;
-                            string master_outlook_entry_id = "";
+                            string master_outlook_id = "";
                             // The stored value is the master's GlobalAppointmentID. The variant's
                             // outlook_id is replaced with it so it points at the series.
-                            this.CKIDsOLIDsProcessed.TryGetValue(ckEvent.event_id, out master_outlook_entry_id);
-                            if (!isEmpty(master_outlook_entry_id))
+                            this.CKIDsOLIDsProcessed.TryGetValue(ckEvent.event_id, out master_outlook_id);
+                            if (!isEmpty(master_outlook_id))
                             {
-                                ckEvent.outlook_id = master_outlook_entry_id;
-                                olMasterEvent = this.getOLEventInOutlookByGlobalAppointmentID(master_outlook_entry_id);
+                                ckEvent.outlook_id = master_outlook_id;
+                                olMasterEvent = this.getOLEventInOutlookByGlobalAppointmentID(master_outlook_id);
                             }
                             if (olMasterEvent == null)
                             {
@@ -464,8 +464,8 @@ namespace CKSync2
             if (process == "CONTINUE" && cbOLtoCK.Checked && cbDeletionsToo.Checked)
             {
                 Log();
-                Log(olEventIDsToDeleteBecauseOfDeletedInOutlook.Count + " in CKalender zu löschende" + (olEventIDsToDeleteBecauseOfDeletedInOutlook.Count == 1 ? "n" : "") + " Outlook-Termin" + (olEventIDsToDeleteBecauseOfDeletedInOutlook.Count != 1 ? "e" : "") + " gefunden ...");
-                foreach (string ckEventIdToDelete in olEventIDsToDeleteBecauseOfDeletedInOutlook)
+                Log(ckEventIDsToDeleteBecauseOfDeletedInOutlook.Count + " in CKalender zu löschende" + (ckEventIDsToDeleteBecauseOfDeletedInOutlook.Count == 1 ? "n" : "") + " Outlook-Termin" + (ckEventIDsToDeleteBecauseOfDeletedInOutlook.Count != 1 ? "e" : "") + " gefunden ...");
+                foreach (string ckEventIdToDelete in ckEventIDsToDeleteBecauseOfDeletedInOutlook)
                 {
                     // The confirmation below runs for every item, so an Outlook deletion is never
                     // sent to CKalender without a Yes.
@@ -563,7 +563,7 @@ namespace CKSync2
         private List<string> findCKEventIDsDeletedInOutlook()
         {
             Cursor.Current = Cursors.WaitCursor;
-            List<string> deletdCKEventIDs = new List<string>();
+            List<string> deletedCKEventIDs = new List<string>();
             CKResponse response = CKRequest.Send("LoadAllEventIDsOutlookIDsNotDeleted", "", null);
             if (response.isOK())
             {
@@ -572,7 +572,7 @@ namespace CKSync2
                 // dictionary, so it is handled before deserialising.
                 if (jsonString == "[]")
                 {
-                    return deletdCKEventIDs;
+                    return deletedCKEventIDs;
                 }
                 var jsonDictionary = System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string>>(jsonString);
                 foreach (KeyValuePair<string, string> pair in jsonDictionary)
@@ -581,12 +581,12 @@ namespace CKSync2
                     string olEventGlobalAppointmentID = pair.Value;
                     if (this.getOLEventInOutlookByGlobalAppointmentID(olEventGlobalAppointmentID) == null)
                     {
-                        deletdCKEventIDs.Add(ckEventID);
+                        deletedCKEventIDs.Add(ckEventID);
                     }
                 }
             }
             Cursor.Current = Cursors.Default;
-            return deletdCKEventIDs;
+            return deletedCKEventIDs;
         }
 
         /// <summary>
@@ -1120,8 +1120,8 @@ namespace CKSync2
             ckEvent.group_ids = new List<string>().ToArray();
             for (int i = 0; i < lbWriteableGroupsWriteOLtoCK.SelectedItems.Count; i++)
             {
-                KeyValuePair<string, string> readableGroup = (KeyValuePair<string, string>)lbWriteableGroupsWriteOLtoCK.SelectedItems[i];
-                ckEvent.group_ids = ckEvent.group_ids.Append(readableGroup.Key).ToArray();
+                KeyValuePair<string, string> writeableGroup = (KeyValuePair<string, string>)lbWriteableGroupsWriteOLtoCK.SelectedItems[i];
+                ckEvent.group_ids = ckEvent.group_ids.Append(writeableGroup.Key).ToArray();
             }
             ckEvent.plan_state = this.rbFixOLtoCK.Checked ? "fix" : "scheduled";
             ckEvent.mapping = this.rbDisplayPublicOLtoCK.Checked ? "public" : "internal";
@@ -1323,8 +1323,8 @@ namespace CKSync2
                     {
                         for (int i = 0; i < lbWriteableGroupsWriteOLtoCK.Items.Count; i++)
                         {
-                            KeyValuePair<string, string> readableGroup = (KeyValuePair<string, string>)lbWriteableGroupsWriteOLtoCK.Items[i];
-                            if (readableGroup.Key == groupIdString)
+                            KeyValuePair<string, string> writeableGroup = (KeyValuePair<string, string>)lbWriteableGroupsWriteOLtoCK.Items[i];
+                            if (writeableGroup.Key == groupIdString)
                             {
                                 lbWriteableGroupsWriteOLtoCK.SetSelected(i, true);
                                 break;
