@@ -36,7 +36,7 @@ namespace CKSync2
             this.autoSyncToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.konfigurationSpeichernToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.konfigurationLadenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.mainMenueStrip = new System.Windows.Forms.ToolStripMenuItem();
+            this.hilfeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.wichtigeNutzungsFunktionshinweiseToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.infoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.label1 = new System.Windows.Forms.Label();
@@ -131,7 +131,7 @@ namespace CKSync2
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.einstellungenToolStripMenuItem,
             this.autoSyncToolStripMenuItem,
-            this.mainMenueStrip});
+            this.hilfeToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Size = new System.Drawing.Size(836, 24);
@@ -170,15 +170,15 @@ namespace CKSync2
             this.konfigurationLadenToolStripMenuItem.Text = "Konfiguration laden";
             this.konfigurationLadenToolStripMenuItem.Click += new System.EventHandler(this.konfigurationLadenToolStripMenuItem_Click);
             // 
-            // mainMenueStrip
+            // hilfeToolStripMenuItem
             // 
-            this.mainMenueStrip.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.hilfeToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.wichtigeNutzungsFunktionshinweiseToolStripMenuItem,
             this.infoToolStripMenuItem});
-            this.mainMenueStrip.ForeColor = System.Drawing.Color.MidnightBlue;
-            this.mainMenueStrip.Name = "mainMenueStrip";
-            this.mainMenueStrip.Size = new System.Drawing.Size(24, 20);
-            this.mainMenueStrip.Text = "?";
+            this.hilfeToolStripMenuItem.ForeColor = System.Drawing.Color.MidnightBlue;
+            this.hilfeToolStripMenuItem.Name = "hilfeToolStripMenuItem";
+            this.hilfeToolStripMenuItem.Size = new System.Drawing.Size(24, 20);
+            this.hilfeToolStripMenuItem.Text = "?";
             // 
             // wichtigeNutzungsFunktionshinweiseToolStripMenuItem
             // 
@@ -805,7 +805,7 @@ namespace CKSync2
         private System.Windows.Forms.TextBox textBoxLog;
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem einstellungenToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem mainMenueStrip;
+        private System.Windows.Forms.ToolStripMenuItem hilfeToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem wichtigeNutzungsFunktionshinweiseToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem infoToolStripMenuItem;
         private System.Windows.Forms.Label label1;
