@@ -103,12 +103,10 @@ namespace CKSync2
                     {
                         proxy += ":" + Program.myEinstellungenForm.tbProxyPort.Text;
                     }
-                    Uri newUri = new Uri( proxy );
-
-                    wp.Address = newUri;
+                    wp.Address = new Uri( proxy );
                     wp.Credentials = new NetworkCredential(Program.myEinstellungenForm.tbProxyNutzername.Text, Program.myEinstellungenForm.tbProxyPasswort.Text);
 
-                    httpWebRequest.Proxy = (IWebProxy)wp;
+                    httpWebRequest.Proxy = wp;
                 }
 
                 // Request-Stream schreiben
@@ -152,12 +150,12 @@ namespace CKSync2
                 }
                 catch (Exception requestEx)
                 {
-                    response.Error = requestEx.Message.ToString();
+                    response.Error = requestEx.Message;
                 }
             }
             catch (Exception connectEx)
             {
-                response.Error = connectEx.Message.ToString();
+                response.Error = connectEx.Message;
             }
 
             // Antwort in die Console schreiben

@@ -94,8 +94,7 @@ namespace CKSync2
                 additionalParameters += additionalSeparator + groupPair.Key;
                 additionalSeparator = ",";
             }
-            CKResponse response = CKRequest.Send("LoadCKEvents", additionalParameters, null);
-            return response;
+            return CKRequest.Send("LoadCKEvents", additionalParameters, null);
         }
 
         private List<Microsoft.Office.Interop.Outlook.AppointmentItem> LoadOLEvents()
@@ -409,8 +408,7 @@ namespace CKSync2
                     Log(logText_Event);
                     this.DisplayOLEvent(olEvent);
                     rtbCK.Clear();
-                    string ckEventID = "";
-                    ckEventID = this.GetUserProperty("ckEventID", in olEvent);
+                    string ckEventID = this.GetUserProperty("ckEventID", in olEvent);
                     // The CK to OL pass already handled this pair, so handling it again here would
                     // write it back the other way in the same run.
                     if (!isEmpty(ckEventID) && this.CKIDsOLIDsProcessed.ContainsKey(ckEventID))
@@ -1523,10 +1521,6 @@ namespace CKSync2
             {
                 findItem = null;
             }
-            if (findItem == null)
-            {
-                return null;
-            }
             return findItem;
         }
 
@@ -1569,7 +1563,6 @@ namespace CKSync2
         /// </summary>
         private string getOLBodyFromCKEvent(CKEvent ckEvent)
         {
-            string olBody;
             System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
             if (!isEmpty(ckEvent.text))
             {
@@ -1606,8 +1599,7 @@ namespace CKSync2
                     stringBuilder.AppendLine("]");
                 }
             }
-            olBody = stringBuilder.ToString();
-            return olBody;
+            return stringBuilder.ToString();
         }
 
         /// <summary>
